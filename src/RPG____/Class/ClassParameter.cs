@@ -1,0 +1,7 @@
+namespace RpgParameters
+{
+    public class ClassParameter
+    {
+        public ClassParameter() { }
+    }
+}

@@ -1,0 +1,121 @@
+using System;
+using System.IO;
+using System.Windows.Forms;
+
+namespace RpgParameters
+{
+    public class SkillParamCTSense : SkillParamLearningLevel
+    {
+        public readonly static string SName = "盗賊の察知";
+        public readonly static string SDetails
+            = "敵や罠を察知する確率が増える。\n" +
+              "敵から奇襲を受けにくくなる。" +
+              "罠を察知できなければ気づかずに" +
+              "罠にかかりダメージを受けることになる。\n" +
+              "スキルレベルが高いほど察知する確率が増える。" +
+              "最大スキルレベルは" + MaxLevel.ToString();
+
+        public const int MaxLevel = 25;
+        public const SkillParameter.SkillTypes SType = SkillParameter.SkillTypes.Passive;
+        public const SkillParameter.SkillCategories SCategory = SkillParameter.SkillCategories.ClassThief;
+        public const SkillParameter.SkillKinds SKind = SkillParameter.SkillKinds.CT_Sense;
+
+        public SkillParamCTSense()
+        {
+        }
+
+        public override SkillTypes SkillType
+        {
+            get { return SkillParameter.SkillTypes.Passive; }
+        }
+
+        public override SkillCategories SkillCategory
+        {
+            get { return SkillParameter.SkillCategories.ClassThief; }
+        }
+
+        public override SkillKinds Skillkind
+        {
+            get { return SkillKinds.CT_Sense; }
+        }
+
+        public override string SkillName
+        {
+            get { return SName; }
+        }
+
+        public override string SkillDetails
+        {
+            get
+            {
+                return SDetails;
+            }
+        }
+
+        public override int MaxSkillLevel
+        {
+            get { return MaxLevel; }
+        }
+
+
+        // I/O用
+
+        // ParameterTooltipで状態参照しているため、下記を更新する場合は、
+        // そちらも変更する必要がある。
+        public override void Write(BinaryWriter w)
+        {
+            base.Write(w);
+
+            int v = 1;
+            w.Write(v);
+        }
+
+        public override void Read(BinaryReader r)
+        {
+            base.Read(r);
+
+            int v = r.ReadInt32();
+            if (v != 1) throw new Exception("バージョンの不一致 " + "SkillParamCTSense");
+            if (skill_level > MaxLevel)
+                throw new Exception("読み込みエラー " + "SkillParamCTSense");
+        }
+
+        public static SkillParamCTSense ReadCreate(BinaryReader r)
+        {
+            SkillParamCTSense param = new SkillParamCTSense();
+            param.Read(r);
+            return param;
+        }
+
+        public override object Clone()
+        {
+            SkillParamCTSense param = new SkillParamCTSense();
+            param.skill_level = this.skill_level;
+            return param;
+        }
+
+
+        // 習得判定等
+
+        public static bool IsLearnable(CharStatus cs)
+        {
+            return IsLearnable(cs, SkillParameter.SkillKinds.CT_Sense,
+                SkillParamCTSense.MaxLevel);
+        }
+
+        public static bool IsLearnedSkill(CharStatus cs)
+        {
+            return cs.Skills.IsLearnedSkill(SkillParameter.SkillKinds.CT_Sense);
+        }
+
+        public static int GetSense(CharStatus cs)
+        {
+            if (!IsLearnedSkill(cs))
+                return 0;
+
+            SkillParamLearningLevel param
+                = (SkillParamLearningLevel)cs.Skills.SkillList[SkillKinds.CT_Sense];
+            return param.SkillLevel * 10;
+        }
+    }
+}

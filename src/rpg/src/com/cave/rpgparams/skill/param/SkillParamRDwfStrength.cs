@@ -1,0 +1,139 @@
+using System;
+using System.IO;
+
+namespace RpgParameters
+{
+	/// <summary>
+	/// ドワーフの種族スキル
+	/// ドワーフの力強さ
+	/// レベル1につき力強さ+10
+	/// </summary>
+	public class SkillParamRDwfStrength : SkillParamLearningLevel
+	{
+		/// <summary>このスキルの最大レベル</summary>
+		public const int MaxLevel = 2;
+		/// <summary>このクラスのスキルの大カテゴリ</summary>
+		public const SkillParameter.SkillTypes SType = SkillParameter.SkillTypes.Passive;
+		/// <summary>このクラスのスキルの中カテゴリ</summary>
+		public const SkillParameter.SkillCategories SCategory = SkillParameter.SkillCategories.RaceDwarf;
+		/// <summary>このクラスのスキルの小カテゴリ</summary>
+		public const SkillParameter.SkillKinds SKind = SkillParameter.SkillKinds.RDwf_Strength;
+
+		/// <summary>スキル名</summary>
+		public static readonly string SName = "ドワーフの力強さ";
+		/// <summary>スキルの説明</summary>
+		public static readonly string SDetails = "ステータスパラメータの力強さが増える。\n" 
+										+  "スキルレベルが高いほど力強さが増える。最大スキルレベルは" + MaxLevel.ToString() ;
+
+		//---------------------------------------------------------------------
+
+		/// <summary>デフォルトコンストラクタ</summary>
+		public SkillParamRDwfStrength() : base()
+		{
+		}
+		
+		//---------------------------------------------------------------------
+
+		/// <summary>スキルの大カテゴリ</summary>
+		public override SkillParameter.SkillTypes SkillType { get { return SkillParameter.SkillTypes.Passive; } }
+		/// <summary>スキルの中カテゴリ</summary>
+		public override SkillParameter.SkillCategories SkillCategory { get { return SkillParameter.SkillCategories.RaceDwarf; } }
+		/// <summary>スキルの小カテゴリ</summary>
+		public override SkillParameter.SkillKinds Skillkind { get { return SkillParameter.SkillKinds.RDwf_Strength; } }
+
+		/// <summary>スキル名を返す</summary>
+		public override string SkillName { get { return SName; } }
+		/// <summary>スキルの説明を返す</summary>
+		public override string SkillDetails { get { return SDetails; } }
+
+		/// <summary>最大スキルレベル</summary>
+		public override int MaxSkillLevel { get{ return SkillParamRDwfStrength.MaxLevel; } }
+
+		#region RpgCharBinRW メンバ
+
+		/// <summary>キャラのバイナリ情報を保存する</summary>
+		/// <param name="w">書き込み先</param>
+		public override void Write( BinaryWriter w )
+		{
+			//基底クラス
+			base.Write( w );
+			//バージョン番号
+			int ver = 1;
+			w.Write( ver );
+		}
+
+		/// <summary>キャラのバイナリ情報を復元する</summary>
+		/// <param name="r">読み込み先</param>
+		public override void Read( BinaryReader r )
+		{
+			//基底クラス
+			base.Read( r );
+			//バージョン番号
+			int ver = r.ReadInt32();
+			if ( ver != 1 ) throw new Exception( "バージョンの不一致 SkillParamRDwfStrength" );
+			//不正チェック
+			if( SkillLevel > MaxLevel )throw new Exception("読み込みエラー SkillParamRDwfStrength");
+		}
+
+		public static SkillParamRDwfStrength ReadCreate( BinaryReader r )
+		{
+			SkillParamRDwfStrength ret = new SkillParamRDwfStrength();
+			ret.Read( r );
+			return ret;
+		}
+		
+		#endregion
+
+		#region ICloneable メンバ
+
+		/// <summary>複製</summary>
+		/// <returns>複製されたインスタンス</returns>
+		public override object Clone()
+		{
+			SkillParamRDwfStrength ret = new SkillParamRDwfStrength();
+			ret.skill_level = this.skill_level;
+			return ret;
+		}
+
+		#endregion
+
+		//---------------------------------------------------------------------
+
+		/// <summary>
+		/// 習得可能か
+		/// </summary>
+		/// <param name="cs">キャラクターステータス</param>
+		/// <returns>習得可能か</returns>
+		public static bool IsLearnable( CharStatus cs )
+		{
+			//現在のスキルレベル
+			int nl = SkillParamLearningLevel.GetSkillLevel( cs, SkillParameter.SkillKinds.RDwf_Strength );
+			//スキル制限
+			if( nl >= SkillParamRDwfStrength.MaxLevel ) return false;
+			//レベル制限
+			if( cs.CharLevel < nl*4 +4 ) return false; //必要レベルは、基本数値4、スキルレベルによって上限が変わる
+			//習得可能
+			return true;
+		}
+		
+		/// <summary>
+		/// 習得しているか
+		/// </summary>
+		/// <param name="cs">キャラクターステータス</param>
+		/// <returns>習得しているか</returns>
+		public static bool IsLearnedSkill( CharStatus cs )
+		{
+			return cs.Skills.IsLearnedSkill( SkillParameter.SkillKinds.RDwf_Strength );
+		}
+		
+		/// <summary>
+		/// スキルによって加算されるステータス値を求める
+		/// </summary>
+		public static int GetStrength( CharStatus cs )
+		{
+			if( !IsLearnedSkill(cs) )return 0;
+			SkillParamLearningLevel p = (SkillParamLearningLevel)cs.Skills.SkillList[ SkillParameter.SkillKinds.RDwf_Strength ];
+			return p.SkillLevel*10;
+		}
+	}
+}
