@@ -379,22 +379,22 @@ namespace RpgGUIs
                 lst.Add(itm);
             }
 
-            for (WeaponParameter.WeaponKinds kd = WeaponParameter.WeaponKinds.Dagger; kd <= WeaponParameter.WeaponKinds.StaffStone; kd++)
+            for (WeaponParameter.WeaponKinds kd = WeaponParameter.WeaponKinds.Dagger; kd <= WeaponParameter.WeaponKinds.GreatHammer; kd++)
             {
                 WeaponParameter itm = WeaponParameter.CreateWeapon(kd, WeaponParameter.QualityTypes.Cheap, WeaponParameter.WeaponAnnexTypes.Nothing, WeaponParameter.WeaponAnnexTypes.Nothing);
                 lst.Add(itm);
             }
-            for (WeaponParameter.WeaponKinds kd = WeaponParameter.WeaponKinds.Dagger; kd <= WeaponParameter.WeaponKinds.StaffStone; kd++)
+            for (WeaponParameter.WeaponKinds kd = WeaponParameter.WeaponKinds.Dagger; kd <= WeaponParameter.WeaponKinds.GreatHammer; kd++)
             {
                 WeaponParameter itm = WeaponParameter.CreateWeapon(kd, WeaponParameter.QualityTypes.Normal, WeaponParameter.WeaponAnnexTypes.Nothing, WeaponParameter.WeaponAnnexTypes.Nothing);
                 lst.Add(itm);
             }
-            for (WeaponParameter.WeaponKinds kd = WeaponParameter.WeaponKinds.ShortBow; kd <= WeaponParameter.WeaponKinds.BasterdSword; kd++)
+            for (WeaponParameter.WeaponKinds kd = WeaponParameter.WeaponKinds.ShortBow; kd <= WeaponParameter.WeaponKinds.GreatCrossBow; kd++)
             {
                 WeaponParameter itm = WeaponParameter.CreateWeapon(kd, WeaponParameter.QualityTypes.Cheap, WeaponParameter.WeaponAnnexTypes.Nothing, WeaponParameter.WeaponAnnexTypes.Nothing);
                 lst.Add(itm);
             }
-            for (WeaponParameter.WeaponKinds kd = WeaponParameter.WeaponKinds.ShortBow; kd <= WeaponParameter.WeaponKinds.BasterdSword; kd++)
+            for (WeaponParameter.WeaponKinds kd = WeaponParameter.WeaponKinds.ShortBow; kd <= WeaponParameter.WeaponKinds.GreatCrossBow; kd++)
             {
                 WeaponParameter itm = WeaponParameter.CreateWeapon(kd, WeaponParameter.QualityTypes.Normal, WeaponParameter.WeaponAnnexTypes.Nothing, WeaponParameter.WeaponAnnexTypes.Nothing);
                 lst.Add(itm);
@@ -402,12 +402,12 @@ namespace RpgGUIs
             WeaponParamCustom club = WeaponParamCustom.CreateClubSlime();
             lst.Add(club);
 
-            for (ArmorParameter.ArmorKinds kd = ArmorParameter.ArmorKinds.Robe; kd <= ArmorParameter.ArmorKinds.Hat; kd++)
+            for (ArmorParameter.ArmorKinds kd = ArmorParameter.ArmorKinds.Robe; kd <= ArmorParameter.ArmorKinds.PlateArmor; kd++)
             {
                 ArmorParameter itm = ArmorParameter.CreateArmor(kd, ArmorParameter.QualityTypes.Cheap, ArmorParameter.ArmorAnnexTypes.Nothing, ArmorParameter.ArmorAnnexTypes.Nothing);
                 lst.Add(itm);
             }
-            for (ArmorParameter.ArmorKinds kd = ArmorParameter.ArmorKinds.Robe; kd <= ArmorParameter.ArmorKinds.Hat; kd++)
+            for (ArmorParameter.ArmorKinds kd = ArmorParameter.ArmorKinds.Robe; kd <= ArmorParameter.ArmorKinds.PlateArmor; kd++)
             {
                 ArmorParameter itm = ArmorParameter.CreateArmor(kd, ArmorParameter.QualityTypes.Normal, ArmorParameter.ArmorAnnexTypes.Nothing, ArmorParameter.ArmorAnnexTypes.Nothing);
                 lst.Add(itm);

@@ -37,7 +37,7 @@ public class SkillParamCOMmgkResistColdAll: SkillParamCOMmgkResistBase
 		{
 			if (!cs.IsConditionDead)
 			{
-				ConditionParamResistCold cond=(ConditionParamResistCold)cs.CharCondition.ConditionParams[ConditionParamResistCold.CKind];
+				ConditionParamResistCold cond=(ConditionParamResistCold)cs.CharCondition.ConditionParams[(int)ConditionParameter.ConditionKinds.ResistCold];
 				if (cond.IsAvailable)
 				{
 					cond.SetCondition(cs, t, p, log);

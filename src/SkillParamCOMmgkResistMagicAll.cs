@@ -85,7 +85,7 @@ namespace RpgParameters
             {
                 if (!cs.IsConditionDead)
                 {
-                    ConditionParamResistMagic condition = (ConditionParamResistMagic)cs.CharCondition.ConditionParams[ConditionParameter.ConditionKinds.ResistMagic];
+                    ConditionParamResistMagic condition = (ConditionParamResistMagic)cs.CharCondition.ConditionParams[(int)ConditionParameter.ConditionKinds.ResistMagic];
                     if (condition.IsAvailable)
                     {
                         condition.SetCondition(cs, time, point, log);

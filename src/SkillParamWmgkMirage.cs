@@ -174,7 +174,7 @@ namespace RpgParameters
 
 			ConditionParamMirage cp =
 				(ConditionParamMirage)cs_target.CharCondition.ConditionParams[
-						(int)ConditionKinds.Mirage]; 
+						(int)ConditionParameter.ConditionKinds.Mirage]; 
 			if (cp.IsAvailable)
 			{
 				int keeptime = CalcShortTurn(cs_own, 0, null);

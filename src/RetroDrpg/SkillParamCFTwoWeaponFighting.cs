@@ -97,7 +97,7 @@ namespace RpgParameters
 		public bool IsEquipableLeft(WeaponParameter wp)
 		{
 			//単手剣以外は不可能
-			if( wp.WeaponType != WeaponParameter.WeaponTypes.Sword ){ return false; }
+			if( wp.WeaponType != WeaponParameter.WeaponTypes.Close ){ return false; }
 			//スキルレベルで装備可能な重さが変わる
 			switch( SkillLevel )
 			{
@@ -128,7 +128,7 @@ namespace RpgParameters
 		{
 			if( cs.WeaponParamMain != null && cs.WeaponParamLeft != null )
 			{
-				if( cs.WeaponParamMain.WeaponType != WeaponParameter.WeaponTypes.Sword ) { return false; }
+				if( cs.WeaponParamMain.WeaponType != WeaponParameter.WeaponTypes.Close ) { return false; }
 				if( cs.WeaponParamMain.IsTwoHanded ){ return false; }	//両手剣はだめ
 				return IsEquipableLeft( cs.WeaponParamLeft );
 			}

@@ -150,7 +150,7 @@ namespace RpgParameters
 		/// </summary>
 		public override int MagicRank
 		{
-			get { return (int)MagicRanks.Level4; }
+			get { return 4; }
 		}
 
 		/// <summary>

@@ -1018,7 +1018,7 @@ namespace RpgParameters
                 return atks;
             }
 
-            if (WeaponParamMain != null && WeaponParamMain.WeaponType != WeaponParameter.WeaponTypes.None)
+            if (WeaponParamMain != null)
             {
                 // 武器が装備されていると攻撃回数が1に限定される
                 num = 1;

@@ -58,7 +58,7 @@ namespace RpgParameters
         public static bool SetParalysis(CharStatus cs, int dc)
         {
             ConditionParamParalysis cpp = GetCondition(cs);
-            return cpp.SetCondition(cs, dc);
+            return cpp.SetCondition(cs, dc, null);
         }
         /// <summary>
         /// 麻痺を軽減できる場合は、true

@@ -35,7 +35,7 @@ namespace RpgParameters
         public static bool SetResistBlindness(CharStatus cs, int nTurn)
         {
             ConditionParamResistBlindness crb = GetCondition(cs);
-            return crb.SetCondition(cs, nTurn);
+            return crb.SetCondition(cs, nTurn, null);
         }
         /// <summary>
         /// 盲目耐性の状態ならtrueが返ります

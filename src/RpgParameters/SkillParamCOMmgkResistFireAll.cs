@@ -118,7 +118,7 @@ namespace RpgParameters
                     continue;
                 }
 
-                ConditionParamResistFire res_fire = (ConditionParamResistFire)cs_my.CharCondition.ConditionParams[(int)StatusConditionKinds.ResistFire];
+                ConditionParamResistFire res_fire = (ConditionParamResistFire)cs_my.CharCondition.ConditionParams[(int)ConditionParameter.ConditionKinds.ResistFire];
                 if (res_fire.IsAvailable)
                 {
                     res_fire.SetCondition(cs_my, ret,ret2, log);

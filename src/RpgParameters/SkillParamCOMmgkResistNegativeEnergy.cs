@@ -141,7 +141,7 @@ namespace RpgParameters
             }
 
             // ネガティブエナジー防御
-            ConditionParamResistNegativeEnergy res_ne = (ConditionParamResistNegativeEnergy)cs_target.CharCondition.ConditionParams[(int)StatusConditionKinds.ResistNegativeEnergy];
+            ConditionParamResistNegativeEnergy res_ne = (ConditionParamResistNegativeEnergy)cs_target.CharCondition.ConditionParams[(int)ConditionParameter.ConditionKinds.ResistNegativeEnergy];
             if (res_ne.IsAvailable)
             {
 

@@ -535,21 +535,21 @@ namespace RpgParameters
 					}
 					
 					// 石化
-					cp = csu.CharCondition.ConditionParams[(int)ConditionParameter.ConditionKinds.Petrification];
+					cp = csu.CharCondition.ConditionParams[(int)ConditionParameter.ConditionKinds.Stone];
 					if (cp.IsEnableCondition == true) {
 						cp.ResetCondition(csu);
 						log.AddLine(csu.CharName + "は石化から回復した");
 					}
 
 					// 失明
-					cp = csu.CharCondition.ConditionParams[(int)ConditionParameter.ConditionKinds.Blind];
+					cp = csu.CharCondition.ConditionParams[(int)ConditionParameter.ConditionKinds.Blindness];
 					if (cp.IsEnableCondition == true) {
 						cp.ResetCondition(csu);
 						log.AddLine(csu.CharName + "は目が治った");
 					}
 
 					// 精神支配
-					cp = csu.CharCondition.ConditionParams[(int)ConditionParameter.ConditionKinds.MentalDomination];
+					cp = csu.CharCondition.ConditionParams[(int)ConditionParameter.ConditionKinds.Dominated];
 					if (cp.IsEnableCondition == true) {
 						cp.ResetCondition(csu);
 						log.AddLine(csu.CharName + "は精神支配から抜け出した");
@@ -563,7 +563,7 @@ namespace RpgParameters
 					}
 
 					// 凍え
-					cp = csu.CharCondition.ConditionParams[(int)ConditionParameter.ConditionKinds.Cooling];
+					cp = csu.CharCondition.ConditionParams[(int)ConditionParameter.ConditionKinds.Freezing];
 					if (cp.IsEnableCondition == true) {
 						cp.ResetCondition(csu);
 						log.AddLine(csu.CharName + "は凍えから回復した");
@@ -577,49 +577,49 @@ namespace RpgParameters
 					}
 
 					// 疲労
-					cp = csu.CharCondition.ConditionParams[(int)ConditionParameter.ConditionKinds.Fatigue];
+					cp = csu.CharCondition.ConditionParams[(int)ConditionParameter.ConditionKinds.Tiredness];
 					if (cp.IsEnableCondition == true) {
 						cp.ResetCondition(csu);
 						log.AddLine(csu.CharName + "は疲労が回復した");
 					}
 
 					// ステータス低下系
-					cp = csu.CharCondition.ConditionParams[(int)ConditionParameter.ConditionKinds.LowerAABB];
+					cp = csu.CharCondition.ConditionParams[(int)ConditionParameter.ConditionKinds.StatusDamageStrength];
 					if (cp.IsEnableCondition == true) {
 						cp.ResetCondition(csu);
 						log.AddLine(csu.CharName + "はステータスが回復した");
 					}
-					cp = csu.CharCondition.ConditionParams[(int)ConditionParameter.ConditionKinds.LowerCooling];
+					cp = csu.CharCondition.ConditionParams[(int)ConditionParameter.ConditionKinds.StatusDamageAgility];
 					if (cp.IsEnableCondition == true) {
 						cp.ResetCondition(csu);
 						log.AddLine(csu.CharName + "はステータスが回復した");
 					}
-					cp = csu.CharCondition.ConditionParams[(int)ConditionParameter.ConditionKinds.LowerAttack];
+					cp = csu.CharCondition.ConditionParams[(int)ConditionParameter.ConditionKinds.StatusDamageDexterity];
 					if (cp.IsEnableCondition == true) {
 						cp.ResetCondition(csu);
 						log.AddLine(csu.CharName + "はステータスが回復した");
 					}
-					cp = csu.CharCondition.ConditionParams[(int)ConditionParameter.ConditionKinds.LowerCharm];
+					cp = csu.CharCondition.ConditionParams[(int)ConditionParameter.ConditionKinds.StatusDamageCharisma];
 					if (cp.IsEnableCondition == true) {
 						cp.ResetCondition(csu);
 						log.AddLine(csu.CharName + "はステータスが回復した");
 					}
-					cp = csu.CharCondition.ConditionParams[(int)ConditionParameter.ConditionKinds.LowerPoison];
+					cp = csu.CharCondition.ConditionParams[(int)ConditionParameter.ConditionKinds.StatusDamageVitality];
 					if (cp.IsEnableCondition == true) {
 						cp.ResetCondition(csu);
 						log.AddLine(csu.CharName + "はステータスが回復した");
 					}
-					cp = csu.CharCondition.ConditionParams[(int)ConditionParameter.ConditionKinds.LowerProtection];
+					cp = csu.CharCondition.ConditionParams[(int)ConditionParameter.ConditionKinds.StatusDamageIntelligence];
 					if (cp.IsEnableCondition == true) {
 						cp.ResetCondition(csu);
 						log.AddLine(csu.CharName + "はステータスが回復した");
 					}
-					cp = csu.CharCondition.ConditionParams[(int)ConditionParameter.ConditionKinds.LowerResuection];
+					cp = csu.CharCondition.ConditionParams[(int)ConditionParameter.ConditionKinds.StatusDamageSpiritual];
 					if (cp.IsEnableCondition == true) {
 						cp.ResetCondition(csu);
 						log.AddLine(csu.CharName + "はステータスが回復した");
 					}
-					cp = csu.CharCondition.ConditionParams[(int)ConditionParameter.ConditionKinds.LowerSleep];
+					cp = csu.CharCondition.ConditionParams[(int)ConditionParameter.ConditionKinds.StatusDamageLuck];
 					if (cp.IsEnableCondition == true) {
 						cp.ResetCondition(csu);
 						log.AddLine(csu.CharName + "はステータスが回復した");

@@ -151,7 +151,7 @@ namespace RpgParameters
 						else {//enemy charater
 							//set dominated
 							
-							if (ConditionParamDominated.SetDominatedSave (crs, mbase)) {
+							if (ConditionParamDominated.SetDominatedSave (crs, mbase, false)) {
 								log.AddLine (crs.CharName + "は精神支配された");
 								FightAction fa = crs.FightActions.CurrentAction;
 								if (fa is FightActionImpedable)

@@ -2,11 +2,11 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 
-using RpgGraphic;
+
 
 using RpgParameters;
 
-using SkillParameter;
+using static RpgParameters.SkillParameter;
 
 namespace RpgParameters {
     public class CharStatusEnemy : CharStatus, IEnemyParameter {

@@ -1,11 +1,11 @@
 using System;
 using System.Collections.Generic;
 
-using RpgGraphic;
+
 
 using RpgParameters;
 
-using SkillParameter;
+using static RpgParameters.SkillParameter;
 
 namespace RpgParameters {
     /// <summary>

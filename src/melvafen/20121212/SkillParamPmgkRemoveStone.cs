@@ -121,7 +121,7 @@ namespace RpgParameters
 				return false;
 
 			ConditionParameter cond = cs_target.CharCondition.ConditionParams[
-				(int)ConditionParameter.ConditionKinds.Pertrified];
+				(int)ConditionParameter.ConditionKinds.Stone];
 			if (cond.IsEnableCondition)
 			{
 				cond.ResetCondition(cs_target);

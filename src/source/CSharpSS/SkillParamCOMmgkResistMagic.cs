@@ -91,7 +91,7 @@ namespace RpgParameters
 
             //状態を取得する
             ConditionParamResistMagic cp = (ConditionParamResistMagic)cs_target.CharCondition.ConditionParams[
-                (int)CharCondition.ConditionType.ResistMagic];
+                (int)ConditionParameter.ConditionKinds.ResistMagic];
             if (cp.IsAvailable)
             {   //パラメータが実効値
                 //事前に行う処理、状態の取得など

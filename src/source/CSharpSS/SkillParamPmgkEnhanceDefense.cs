@@ -89,7 +89,7 @@ namespace RpgParameters
 
             //状態を取得する
             ConditionParamEnhance cp = (ConditionParamEnhance)cs_target.CharCondition.ConditionParams[
-                (int)CharCondition.ConditionType.Enhance];
+                (int)ConditionParameter.ConditionKinds.EnhanceDefense];
             if (cp.IsAvailable)
             {   //パラメータが実効値
                 //事前に行う処理、状態の取得など

@@ -168,7 +168,7 @@ namespace RpgParameters
                 return false;
             }
             ConditionParameter pcpar = cs_target.CharCondition.ConditionParams[
-                (int)ConditionParameter.ConditionTypeKinds.SecondDisease];
+                (int)ConditionParameter.ConditionKinds.Disease];
             if (pcpar.IsEnableCondition)
             {
                 pcpar.ResetCondition(cs_target);

@@ -199,12 +199,12 @@ namespace RpgParameters
             }
             //エンチャント状態
             ConditionParamEnchantCold pcpar = (ConditionParamEnchantCold)cs_target.CharCondition.ConditionParams[
-                (int)ConditionParameter.ConditionTypeKinds.EnchantCold];
+                (int)ConditionParameter.ConditionKinds.EnchantCold];
             if (pcpar.IsAvailable)
             {
                 //炎属性を打ち消す
                 ConditionParamEnchantFire pcpar2 = (ConditionParamEnchantFire)cs_target.CharCondition.ConditionParams[
-                    (int)ConditionParameter.ConditionTypeKinds.EnchantFire];
+                    (int)ConditionParameter.ConditionKinds.EnchantFire];
                 pcpar2.ResetCondition(cs_target);
                 //対象への効果を得る
                 int sn = CalcShortTurn(cs_own, 0, null);//継続ターン

@@ -34,7 +34,7 @@ namespace RpgParameters
 		public static bool SetResistLowVisibility(CharStatus cs, int nTurn)
 		{
 			ConditionParamResistLowVisibility con = ConditionParamResistLowVisibility.GetCondition(cs);
-			return con.SetCondition(cs, nTurn);
+			return con.SetCondition(cs, nTurn, null);
 		}
 
 		public static bool IsResistLowVisibility(CharStatus cs)

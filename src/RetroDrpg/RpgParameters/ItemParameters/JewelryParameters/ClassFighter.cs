@@ -8,7 +8,7 @@ namespace RpgParameters {
 
         // Level up 可能なスキルリストの取得
         public static void LevelUpableWeaponSkills(List<SkillParameter.SkillKinds> slst, CharStatus cs) {
-            for (SkillParameter.SkillKinds k = SkillParameter.SkillKinds.WpDagger; k <= SkillParameter.SkillKinds.WpPartisan; k++) {
+            for (SkillParameter.SkillKinds k = SkillParameter.SkillKinds.WpDagger; k <= SkillParameter.SkillKinds.WpGreatCrossBow; k++) {
                 if (CharSkills.IsLevelUpableSkill(cs, k))
                     slst.Add(k);
             }
@@ -27,7 +27,7 @@ namespace RpgParameters {
         }
         // New Learn スキルリストの取得
         public static void NewLearnableWeaponSkills(List<SkillParameter.SkillKinds> slst, CharStatus cs) {
-            for (SkillParameter.SkillKinds k = SkillParameter.SkillKinds.WpDagger; k <= SkillParameter.SkillKinds.WpPartisan; k++) {
+            for (SkillParameter.SkillKinds k = SkillParameter.SkillKinds.WpDagger; k <= SkillParameter.SkillKinds.WpGreatCrossBow; k++) {
                 if (CharSkills.IsNewLearnableSkill(cs, k))
                     slst.Add(k);
             }
@@ -46,7 +46,7 @@ namespace RpgParameters {
         }
         // Learn スキルリストの取得
         public static void LearnableWeaponSkills(List<SkillParameter.SkillKinds> slst, CharStatus cs) {
-            for (SkillParameter.SkillKinds k = SkillParameter.SkillKinds.WpDagger; k <= SkillParameter.SkillKinds.WpPartisan; k++) {
+            for (SkillParameter.SkillKinds k = SkillParameter.SkillKinds.WpDagger; k <= SkillParameter.SkillKinds.WpGreatCrossBow; k++) {
                 if (CharSkills.IsLearnableSkill(cs, k))
                     slst.Add(k);
             }

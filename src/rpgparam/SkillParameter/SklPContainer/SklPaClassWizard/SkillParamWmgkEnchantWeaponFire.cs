@@ -143,14 +143,14 @@ namespace RpgParameters
             }
 
             // 成功
-            ConditionParamEnchantFire cp_f = (ConditionParamEnchantFire)cs_target.CharCondition.ConditionParams[(int)ConditionStatus.ConditionTypes.EnchantFire];
+            ConditionParamEnchantFire cp_f = (ConditionParamEnchantFire)cs_target.CharCondition.ConditionParams[(int)ConditionParameter.ConditionKinds.EnchantFire];
             if (cp_f.IsAvailable == true)
             {
-                ConditionParamEnchantCold cp_c = (ConditionParamEnchantCold)cs_target.CharCondition.ConditionParams[(int)ConditionStatus.ConditionTypes.EnchantCold];
+                ConditionParamEnchantCold cp_c = (ConditionParamEnchantCold)cs_target.CharCondition.ConditionParams[(int)ConditionParameter.ConditionKinds.EnchantCold];
                 cp_c.ResetCondition(cs_target);	// 冷気付与なら残っている可能性があるのを解除
 
                 int t = this.CalcShortTurn(cs_own);
-                int a = this.FireDamageBase(cs_own);
+                int a = this.FireDamageBase(cs_own, rnd);
                 cp_f.SetCondition(cs_target, t, a, log);
                 log.AddLine(cs_target.CharName + "に" + this.MagicName + "を使用して炎攻撃を得た");
             }

@@ -56,84 +56,84 @@ namespace RpgParameters
 			ConditionParameter cp;
 
 			//呪われ
-			cp = cs_target.CharCondition.ConditionParams[CharCondition.COND_CURSED];
+			cp = cs_target.CharCondition.ConditionParams[(int)ConditionParameter.ConditionKinds.Curse];
 			if(cp.IsEnableCondition)
 			{
 				cp.ResetCondition(cs_target);
 				log.AddLine(cs_target.CharName+"は呪いが解けた");
 			}
 			//病気が治る
-			cp = cs_target.CharCondition.ConditionParams[CharCondition.COND_DISEASED];
+			cp = cs_target.CharCondition.ConditionParams[(int)ConditionParameter.ConditionKinds.Disease];
 			if(cp.IsEnableCondition)
 			{
 				cp.ResetCondition(cs_target);
 				log.AddLine(cs_target.CharName+"は病気が治った");
 			}
 			//恐怖取り除き
-			cp = cs_target.CharCondition.ConditionParams[CharCondition.COND_AFRAID];
+			cp = cs_target.CharCondition.ConditionParams[(int)ConditionParameter.ConditionKinds.Fear];
 			if(cp.IsEnableCondition)
 			{
 				cp.ResetCondition(cs_target);
 				log.AddLine(cs_target.CharName+"は恐怖が取り除かれた");
 			}
 			//麻痺回復
-			cp = cs_target.CharCondition.ConditionParams[CharCondition.COND_PARALYZED];
+			cp = cs_target.CharCondition.ConditionParams[(int)ConditionParameter.ConditionKinds.Paralysis];
 			if(cp.IsEnableCondition)
 			{
 				cp.ResetCondition(cs_target);
 				log.AddLine(cs_target.CharName+"は麻痺から回復した");
 			}
 			//毒が治る
-			cp = cs_target.CharCondition.ConditionParams[CharCondition.COND_POISONED];
+			cp = cs_target.CharCondition.ConditionParams[(int)ConditionParameter.ConditionKinds.Poison];
 			if(cp.IsEnableCondition)
 			{
 				cp.ResetCondition(cs_target);
 				log.AddLine(cs_target.CharName+"は解毒した");
 			}
 			//石化回復
-			cp = cs_target.CharCondition.ConditionParams[CharCondition.COND_PETRIFIED];
+			cp = cs_target.CharCondition.ConditionParams[(int)ConditionParameter.ConditionKinds.Stone];
 			if(cp.IsEnableCondition)
 			{
 				cp.ResetCondition(cs_target);
 				log.AddLine(cs_target.CharName+"は石化から回復した");
 			}
 			//盲目回復
-			cp = cs_target.CharCondition.ConditionParams[CharCondition.COND_BLINDED];
+			cp = cs_target.CharCondition.ConditionParams[(int)ConditionParameter.ConditionKinds.Blindness];
 			if(cp.IsEnableCondition)
 			{
 				cp.ResetCondition(cs_target);
 				log.AddLine(cs_target.CharName+"は目が治った");
 			}
 			//精神支配が解ける
-			cp = cs_target.CharCondition.ConditionParams[CharCondition.COND_DOMINATED];
+			cp = cs_target.CharCondition.ConditionParams[(int)ConditionParameter.ConditionKinds.Dominated];
 			if(cp.IsEnableCondition)
 			{
 				cp.ResetCondition(cs_target);
 				log.AddLine(cs_target.CharName+"は精神支配から抜け出した");
 			}
 			//魅了が解ける
-			cp = cs_target.CharCondition.ConditionParams[CharCondition.COND_CHARMED];
+			cp = cs_target.CharCondition.ConditionParams[(int)ConditionParameter.ConditionKinds.Charm];
 			if(cp.IsEnableCondition)
 			{
 				cp.ResetCondition(cs_target);
 				log.AddLine(cs_target.CharName+"は魅了状態から抜け出した");
 			}
 			//凍え回復
-			cp = cs_target.CharCondition.ConditionParams[CharCondition.COND_FROZEN];
+			cp = cs_target.CharCondition.ConditionParams[(int)ConditionParameter.ConditionKinds.Freezing];
 			if(cp.IsEnableCondition)
 			{
 				cp.ResetCondition(cs_target);
 				log.AddLine(cs_target.CharName+"は凍えから回復した");
 			}
 			//起き上がり
-			cp = cs_target.CharCondition.ConditionParams[CharCondition.COND_SLEEPING];
+			cp = cs_target.CharCondition.ConditionParams[(int)ConditionParameter.ConditionKinds.Sleep];
 			if(cp.IsEnableCondition)
 			{
 				cp.ResetCondition(cs_target);
 				log.AddLine(cs_target.CharName+"は目が覚めた");
 			}
 			//疲労回復
-			cp = cs_target.CharCondition.ConditionParams[CharCondition.COND_TIREFUL];
+			cp = cs_target.CharCondition.ConditionParams[(int)ConditionParameter.ConditionKinds.Tiredness];
 			if(cp.IsEnableCondition)
 			{
 				cp.ResetCondition(cs_target);

@@ -47,7 +47,7 @@ namespace RpgParameters
 			{
 				if(mbr.IsConditionDead) continue;
 
-				ConditionParameter cp = mbr.CharCondition.ConditionParams[CharCondition.COND_DISEASED];
+				ConditionParameter cp = mbr.CharCondition.ConditionParams[(int)ConditionParameter.ConditionKinds.Disease];
 
 				if(cp.IsEnableCondition)
 				{

@@ -112,7 +112,7 @@ namespace RpgParameters
 
 
             ConditionParamEnhance Cp 
-                = (ConditionParamEnhance)cs_target.CharCondition.ConditionParams[(int)ConditionKinds.Cnd_EnhanceDamage];
+                = (ConditionParamEnhance)cs_target.CharCondition.ConditionParams[(int)ConditionParameter.ConditionKinds.EnhanceDamage];
             if (Cp.IsAvailable)
             {
                 // パラメータ生成

@@ -102,7 +102,7 @@ namespace RpgParameters
                 return false;
 
             ConditionParamEnhance Cp
-                = (ConditionParamEnhance)cs_target.CharCondition.ConditionParams[(int)ConditionKinds.Cnd_EnhanceDamageReduction];
+                = (ConditionParamEnhance)cs_target.CharCondition.ConditionParams[(int)ConditionParameter.ConditionKinds.EnhanceDamageReduction];
             if (Cp.IsAvailable)
             {
                 // パラメータ生成
