@@ -19,18 +19,31 @@ namespace RDrpg.Tests
     {
         readonly Queue<Action<Form>> steps;
         readonly HashSet<Form> seen = new HashSet<Form>();
+        readonly Timer timer = new Timer();
+        DateTime last_step = DateTime.Now;
         public readonly List<string> Unexpected = new List<string>();
 
         public DialogDriver(params Action<Form>[] steps)
         {
             this.steps = new Queue<Action<Form>>(steps);
-            Application.Idle += onIdle;
+            timer.Interval = 30;
+            timer.Tick += onTick;
+            timer.Start();
         }
 
         public int Remaining { get { return steps.Count; } }
 
-        void onIdle(object sender, EventArgs e)
+        void onTick(object sender, EventArgs e)
         {
+            // 予定の操作が終わっても開いたままのダイアログは、しばらくしたら閉じる
+            if (steps.Count == 0 && (DateTime.Now - last_step).TotalSeconds > 20)
+            {
+                foreach (Form f in seen.Where(x => x.Visible).ToList())
+                {
+                    Unexpected.Add("left open: " + f.GetType().Name);
+                    f.DialogResult = DialogResult.Cancel;
+                }
+            }
             foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
             {
                 if (!f.Visible || !f.Modal || seen.Contains(f)) continue;
@@ -42,13 +55,31 @@ namespace RDrpg.Tests
                     f.DialogResult = DialogResult.Cancel;
                     continue;
                 }
-                steps.Dequeue()(f);
+                // ダイアログの中から開くダイアログも操作できるよう、タイマーの外で動かす
+                Action<Form> step = steps.Dequeue();
+                last_step = DateTime.Now;
+                f.BeginInvoke(new Action(() => run(step, f)));
+            }
+        }
+
+        void run(Action<Form> step, Form f)
+        {
+            try
+            {
+                step(f);
+            }
+            catch (Exception ex)
+            {
+                // 失敗したらダイアログを閉じてテストに返す
+                Unexpected.Add(ex.ToString());
+                f.DialogResult = DialogResult.Cancel;
             }
         }
 
         public void Dispose()
         {
-            Application.Idle -= onIdle;
+            timer.Stop();
+            timer.Dispose();
         }
 
         public static T Find<T>(Form f, string name) where T : Control
