@@ -86,6 +86,7 @@ namespace RDrpg
             // 選択できなかった時は、先頭を設定。
             if (cb.SelectedIndex < 0)
             {
+                if (cb.Items.Count == 0) cb.Items.Add(selFont);   // 候補のフォントが1つもないときは今のフォント
                 cb.SelectedIndex = 0;
             }
         }
