@@ -36,7 +36,7 @@ namespace RDrpg.Tests
     /// </summary>
     public class StartTests : IDisposable
     {
-        static readonly string dir = Path.GetDirectoryName(typeof(StartTests).Assembly.Location);
+        static readonly string dir = AppDomain.CurrentDomain.BaseDirectory;
         static string save { get { return Path.Combine(dir, MainForm.SaveFileName); } }
         static string env { get { return Path.Combine(dir, MainForm.EnvFileName); } }
 
