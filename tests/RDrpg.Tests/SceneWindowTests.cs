@@ -242,6 +242,78 @@ namespace RDrpg.Tests
             }
         }
 
+        // 敵の場面を戦闘開始とEnterだけで終わりまで進める
+        static void fightToTheEnd(SceneEnemy s, Canvas c)
+        {
+            WndBase fight = Priv.Get<WndBase>(s, "fight_menu");
+            bool back = false;
+            s.SceneBackFunc = () => back = true;
+            for (int i = 0; i < 400 && !back; i++)
+            {
+                if (Priv.Get<WndBase>(s, "curr_wnd") == fight) ((WndTextSelect)fight).SelectIndex = 2;
+                else if (Priv.Get<WndBase>(s, "curr_wnd") == Priv.Get<WndBase>(s, "encounter_menu")) ((WndTextSelect)Priv.Get<WndBase>(s, "encounter_menu")).SelectIndex = 0;
+                s.InputKey(Keys.Return);
+                s.Draw(c.G);
+            }
+            Assert.True(back);
+        }
+
+        [Fact]
+        public void LastBossDefeatedClearsTheGame()
+        {
+            using (Canvas c = new Canvas())
+            {
+                SceneEnemy s = new SceneEnemy();
+                s.Init(c.G, new Random(4), c.Ds);
+                s.DisplayResize(c.Bmp.Size);
+                List<CharStatus> party = new List<CharStatus>();
+                for (int i = 0; i < 4; i++)
+                {
+                    CharStatus a = Chars.Make("m" + i, BaseParameter.Races.Minotaur, CharStatus.Classes.Fighter);
+                    a.BaseParam.Strength = a.BaseParam.Dexterity = a.BaseParam.Vitality = a.BaseParam.Agility = 2000;
+                    a.Recovery();
+                    party.Add(a);
+                }
+                MapPartEnemy boss = new MapPartEnemy { FloorData = MapPart.FloorKinds.Enemy, FloorUid = "last", EnemyData = MapPartEnemy.EnemyKinds.LasBoss, EnemyNumber = 1 };
+                s.Start(Chars.Party(party.ToArray()), boss, 10);
+                fightToTheEnd(s, c);
+                Assert.Equal(SceneEnemy.FightResults.GameClear, s.FightResult);
+                Assert.Equal("ラスボスを倒した\nゲームクリア", Priv.Get<WndTextCenterMultiLine>(s, "msgs_wnd").MsgStr);
+            }
+        }
+
+        [Fact]
+        public void DefeatInTheDungeonOffersToReloadTheSave()
+        {
+            using (Canvas c = new Canvas())
+            {
+                SceneDungeon d = new SceneDungeon(null);
+                d.Init(c.G, new Random(3), c.Ds);
+                d.Reset(c.Bmp.Size);
+                PlayerData pd = new PlayerData();
+                pd.Create();
+                CharStatus weak = Chars.Make("a", BaseParameter.Races.Elf, CharStatus.Classes.Wizard);
+                weak.BaseParam.Vitality = 1;
+                weak.HitPoint = 1;
+                d.SetGroup(pd, new List<CharStatus> { weak }, c.G, c.Bmp.Size);
+                bool reloaded = false;
+                d.ContinueFunc = () => reloaded = true;
+                for (int i = 0; i < 20 && !(Priv.Get<LanriNo.GfwSceneBase>(d, "curr_scene") is SceneEnemy); i++) d.InputKey(Keys.Up);
+                SceneEnemy s = Assert.IsType<SceneEnemy>(Priv.Get<LanriNo.GfwSceneBase>(d, "curr_scene"));
+                LanriNo.GfwSceneBase.SceneChange toDungeon = s.SceneBackFunc;
+                fightToTheEnd(s, c);
+                Assert.Equal(SceneEnemy.FightResults.Lost, s.FightResult);
+                toDungeon();
+                // 全滅メニュー: 「ロードしてやり直す」
+                Assert.Same(Priv.Get<WndTextSelect>(d, "alldead_menu"), Priv.Get<WndTextSelect>(d, "curr_menu"));
+                d.Draw(c.G);
+                d.InputKey(Keys.Up);
+                Assert.False(d.InputKey(Keys.E));     // メニューの間は歩けない
+                d.InputKey(Keys.Return);
+                Assert.True(reloaded);
+            }
+        }
+
         [Fact]
         public void MultiLineMessageDropsCarriageReturnsAndTrailingLines()
         {
