@@ -108,6 +108,18 @@ namespace RDrpg.Tests
                 Assert.InRange(r.Left + r.Width / 2, 318, 322);
                 Assert.InRange(r.Top + r.Height / 2, 238, 242);
                 Assert.True(drawnPixels(c.Bmp, r) > 50);
+
+                // 名前のない鍵の扉は盗賊の腕で開ける
+                MapBorder thiefDoor = new MapBorder { BorderData = MapBorder.Border.LockedDoor, Difficulty = 1000 };
+                s.Start(grp, thiefDoor);
+                s.InputKey(Keys.Down);
+                s.InputKey(Keys.Return);
+                Assert.Equal(MapBorder.Border.LockedDoor, thiefDoor.BorderData);
+                thiefDoor.Difficulty = 0;
+                s.Start(grp, thiefDoor);
+                s.InputKey(Keys.Down);
+                s.InputKey(Keys.Return);
+                Assert.Equal(MapBorder.Border.UnlockedDoor, thiefDoor.BorderData);
             }
         }
 
@@ -239,6 +251,42 @@ namespace RDrpg.Tests
                 Assert.True(a.CharExp > 0);
                 s.InputKey(Keys.Return);
                 Assert.True(back);
+            }
+        }
+
+        [Fact]
+        public void FloorTrapIsRemovedByTheThiefOrSetOff()
+        {
+            using (Canvas c = new Canvas())
+            {
+                SceneTrap s = new SceneTrap();
+                s.Init(c.G, new Random(1), c.Ds);
+                s.DisplayResize(c.Bmp.Size);
+                bool back = false;
+                s.SceneBackFunc = () => back = true;
+                CharStatus thief = Chars.Make("t", BaseParameter.Races.Human, CharStatus.Classes.Thief);
+                CharGroup grp = Chars.Party(thief);
+                MapPartTrap trap = new MapPartTrap { FloorData = MapPart.FloorKinds.Trap, TrapData = MapPartTrap.TrapKinds.PhysicalDamage, Damage = 3, DamageRnd = 2 };
+
+                s.Start(grp, trap, new PlayerLocation());
+                s.Draw(c.G);
+                s.InputKey(Keys.Down);
+                s.InputKey(Keys.Return);      // 解除する
+                Assert.Equal("解除しました", Priv.Get<WndTextCenter>(s, "msg_wnd").MsgStr);
+                s.InputKey(Keys.Return);
+                Assert.True(back);
+                Assert.Equal(SceneTrap.TrapResults.Remove, s.TrapResult);
+                Assert.Equal(thief.MaxHitPoint, thief.HitPoint);
+
+                // 解除せずに進むと罠にかかる
+                back = false;
+                s.Start(grp, trap, new PlayerLocation());
+                s.InputKey(Keys.Down); s.InputKey(Keys.Down); s.InputKey(Keys.Down);
+                s.InputKey(Keys.Return);
+                for (int i = 0; i < 10 && !back; i++) s.InputKey(Keys.Return);
+                Assert.True(back);
+                Assert.Equal(SceneTrap.TrapResults.Through, s.TrapResult);
+                Assert.True(thief.HitPoint < thief.MaxHitPoint);
             }
         }
 

@@ -117,6 +117,13 @@ namespace RDrpg.Tests
                 Rectangle menu = Priv.Get<SydaLio.WndTextSelect>(v, "main_menu").WndRect;
                 Assert.Equal(Color.FromArgb(255, 255, 255).ToArgb(), b.GetPixel(menu.Left, menu.Top + menu.Height / 2).ToArgb());
             }
+            // 「保存」
+            File.Delete(save);
+            for (int i = 0; i < 4; i++) key(f, Keys.Down);
+            key(f, Keys.Return);
+            Assert.True(File.Exists(save));
+            Assert.Equal("保存しました", Priv.Get<SydaLio.WndTextCenter>(v, "msg_wnd").MsgStr);
+            key(f, Keys.Return);
             close(f);
             Assert.True(File.Exists(env));
         }
@@ -185,6 +192,39 @@ namespace RDrpg.Tests
             Assert.Equal(177, player(f).PlayerGold);
             Assert.Equal(hero.MaxHitPoint, hero.HitPoint);
             close(f);
+        }
+
+        [Fact]
+        public void StairsLeadUpAndBackDown()
+        {
+            using (Canvas c = new Canvas())
+            {
+                SceneDungeon d = new SceneDungeon(null);
+                d.Init(c.G, new Random(1), c.Ds);
+                d.Reset(c.Bmp.Size);
+                PlayerData pd = new PlayerData();
+                pd.Create();
+                d.SetGroup(pd, new List<CharStatus> { Chars.Make("a", BaseParameter.Races.Human, CharStatus.Classes.Fighter) }, c.G, c.Bmp.Size);
+                DungeonMaps.PlayerLocation loc = Priv.Get<DungeonMaps.PlayerLocation>(d, "my_loc");
+                loc.PosX = 2; loc.PosY = 3;       // 1階の上り階段(2,2)の手前、北向き
+                d.InputKey(Keys.Up);
+                Assert.Same(Priv.Get<SydaLio.WndTextSelect>(d, "up_menu"), Priv.Get<SydaLio.WndTextSelect>(d, "curr_menu"));
+                d.InputKey(Keys.Down);
+                d.InputKey(Keys.Return);      // 上る
+                Assert.Equal(1, loc.PosZ);
+                Assert.Equal(DungeonMaps.MapPart.FloorKinds.DownStairs, loc.GetMapPart(Priv.Get<DungeonMaps.MapFloors>(d, "map_floors")).FloorData);
+                d.Draw(c.G);
+
+                // 降りて戻り、もう一度乗ると下り階段のメニュー
+                d.InputKey(Keys.Left); d.InputKey(Keys.Left);
+                d.InputKey(Keys.Up);
+                d.InputKey(Keys.Left); d.InputKey(Keys.Left);
+                d.InputKey(Keys.Up);
+                Assert.Same(Priv.Get<SydaLio.WndTextSelect>(d, "down_menu"), Priv.Get<SydaLio.WndTextSelect>(d, "curr_menu"));
+                d.InputKey(Keys.Down);
+                d.InputKey(Keys.Return);      // 下る
+                Assert.Equal(0, loc.PosZ);
+            }
         }
 
         [Fact]
