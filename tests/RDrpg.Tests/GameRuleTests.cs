@@ -181,9 +181,8 @@ namespace RDrpg.Tests
             Assert.Equal(pd.PlayerItems.Select(i => i.GetType()), back.PlayerItems.Select(i => i.GetType()));
             Assert.Equal(pd.PlayerItems.Select(i => i.ItemName), back.PlayerItems.Select(i => i.ItemName));
             Assert.Equal(pd.PlayerItems.Select(i => i.Price), back.PlayerItems.Select(i => i.Price));
-            PotionParameter pot = Assert.IsType<PotionParameter>(back.PlayerItems[1]);
-            Assert.Equal(PotionParameter.CustomPotionIDs.ResistCold, pot.PotionID);
-            Assert.Equal(2, pot.PotionLevel);
+            // 薬の名前は種類と強さから作られる
+            Assert.Equal("耐冷薬2", Assert.IsType<PotionParameter>(back.PlayerItems[1]).ItemName);
             Assert.Equal("青い鍵", Assert.Single(back.QuestItems).ItemName);
         }
     }

@@ -63,7 +63,7 @@ namespace RDrpg.Tests
                     Assert.Equal(0, d.Remaining);
                 }
                 Assert.Same(bought, Assert.Single(pd.PlayerItems));
-                Assert.Equal(PotionParameter.CustomPotionIDs.Heal, bought.PotionID);
+                Assert.Equal("回復薬3", bought.ItemName);
                 WeaponParameter sold = WeaponParameter.CreateWeapon(WeaponParameter.WeaponKinds.Dagger, WeaponParameter.QualityTypes.Cheap,
                     WeaponParameter.WeaponAnnexTypes.Nothing, WeaponParameter.WeaponAnnexTypes.Nothing);
                 Assert.Equal(500 - 180 - sold.Price + sold.Price / 2, pd.PlayerGold);

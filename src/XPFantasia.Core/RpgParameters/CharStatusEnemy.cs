@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 
 
-
 using RpgParameters;
 
 using static RpgParameters.SkillParameter;

@@ -58,8 +58,6 @@ namespace RpgParameters
 			ItemName = GetPotionName(id) + ((id == CustomPotionIDs.Heal || IsResist || IsEnhance) ? potion_level.ToString() : "");
 		}
 
-		public CustomPotionIDs PotionID { get { return custom_id; } }
-		public int PotionLevel { get { return potion_level; } }
 		protected bool IsResist { get { return custom_id >= CustomPotionIDs.ResistFire && custom_id <= CustomPotionIDs.ResistNegativeEnergy; } }
 		protected bool IsEnhance { get { return custom_id >= CustomPotionIDs.EnhanceAttack; } }
 
