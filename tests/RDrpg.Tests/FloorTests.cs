@@ -47,6 +47,44 @@ namespace RDrpg.Tests
             { "lock-ele1", "hoko05-ekey1" }, { "lock-ele2", "hako09-key" }, { "lock08", "slime09" }, { "lock-last", "hako10-key" },
         };
 
+        // (階, x, y) から歩いて行ける部品の uid。鍵の扉は見つけた鍵でだけ通り、avoid の uid の床は踏まない
+        static HashSet<string> walk(List<MapFloor> floors, Tuple<int, int, int> start, HashSet<string> found, HashSet<string> doorsPassed, string avoid = null)
+        {
+            HashSet<string> uids = new HashSet<string>();
+            HashSet<Tuple<int, int, int>> seen = new HashSet<Tuple<int, int, int>>();
+            Queue<Tuple<int, int, int>> q = new Queue<Tuple<int, int, int>>();
+            q.Enqueue(start);
+            while (q.Count > 0)
+            {
+                Tuple<int, int, int> p = q.Dequeue();
+                if (!seen.Add(p)) continue;
+                MapFloor f = floors[p.Item1];
+                MapPart mp = f.GetMapPart(p.Item2, p.Item3);
+                if (avoid != null && mp.FloorUid == avoid) continue;
+                if (!string.IsNullOrEmpty(mp.FloorUid)) uids.Add(mp.FloorUid);
+                if (mp.FloorData == MapPart.FloorKinds.UpStairs)
+                {
+                    Assert.Equal(MapPart.FloorKinds.DownStairs, floors[p.Item1 + 1].GetMapPart(p.Item2, p.Item3).FloorData);
+                    q.Enqueue(Tuple.Create(p.Item1 + 1, p.Item2, p.Item3));
+                }
+                if (mp.FloorData == MapPart.FloorKinds.DownStairs) q.Enqueue(Tuple.Create(p.Item1 - 1, p.Item2, p.Item3));
+                int[][] dirs = { new[] { 0, -1 }, new[] { 1, 0 }, new[] { 0, 1 }, new[] { -1, 0 } };   // 北東南西
+                for (int i = 0; i < 4; i++)
+                {
+                    MapBorder b = mp.BordarDatas[i];
+                    if (b.BorderData == MapBorder.Border.Wall) continue;
+                    if (b.BorderData == MapBorder.Border.LockedDoor && b.Uid != null)
+                    {
+                        if (!found.Contains(keyOfDoor[b.Uid])) continue;
+                        doorsPassed.Add(b.Uid);
+                    }
+                    int x = p.Item2 + dirs[i][0], y = p.Item3 + dirs[i][1];
+                    if (x >= 0 && y >= 0 && x < f.XSize && y < f.YSize) q.Enqueue(Tuple.Create(p.Item1, x, y));
+                }
+            }
+            return uids;
+        }
+
         [Fact]
         public void EveryNamedPartCanBeReachedFromTheStartWithTheKeysFoundBefore()
         {
@@ -57,42 +95,16 @@ namespace RDrpg.Tests
             do
             {
                 before = found.Count + doorsPassed.Count;
-                HashSet<Tuple<int, int, int>> seen = new HashSet<Tuple<int, int, int>>();
-                Queue<Tuple<int, int, int>> q = new Queue<Tuple<int, int, int>>();
-                q.Enqueue(Tuple.Create(0, 9, 19));
-                while (q.Count > 0)
-                {
-                    Tuple<int, int, int> p = q.Dequeue();
-                    if (!seen.Add(p)) continue;
-                    MapFloor f = floors[p.Item1];
-                    MapPart mp = f.GetMapPart(p.Item2, p.Item3);
-                    if (!string.IsNullOrEmpty(mp.FloorUid)) found.Add(mp.FloorUid);
-                    if (mp.FloorData == MapPart.FloorKinds.UpStairs)
-                    {
-                        Assert.Equal(MapPart.FloorKinds.DownStairs, floors[p.Item1 + 1].GetMapPart(p.Item2, p.Item3).FloorData);
-                        q.Enqueue(Tuple.Create(p.Item1 + 1, p.Item2, p.Item3));
-                    }
-                    if (mp.FloorData == MapPart.FloorKinds.DownStairs) q.Enqueue(Tuple.Create(p.Item1 - 1, p.Item2, p.Item3));
-                    int[][] dirs = { new[] { 0, -1 }, new[] { 1, 0 }, new[] { 0, 1 }, new[] { -1, 0 } };   // 北東南西
-                    for (int i = 0; i < 4; i++)
-                    {
-                        MapBorder b = mp.BordarDatas[i];
-                        if (b.BorderData == MapBorder.Border.Wall) continue;
-                        if (b.BorderData == MapBorder.Border.LockedDoor && b.Uid != null)
-                        {
-                            if (!found.Contains(keyOfDoor[b.Uid])) continue;
-                            doorsPassed.Add(b.Uid);
-                        }
-                        int x = p.Item2 + dirs[i][0], y = p.Item3 + dirs[i][1];
-                        if (x >= 0 && y >= 0 && x < f.XSize && y < f.YSize) q.Enqueue(Tuple.Create(p.Item1, x, y));
-                    }
-                }
+                found.UnionWith(walk(floors, Tuple.Create(0, 9, 19), found, doorsPassed));
             } while (found.Count + doorsPassed.Count > before);
 
-            string[] named = { "hako1-ice", "hako1-armor", "hako04-mino", "hako05-farm", "hako05-fshd", "hoko05-ekey1", "hako06-carm",
+            string[] named = { "hako1-ice", "hako1-armor", "hako05-farm", "hako05-fshd", "hoko05-ekey1", "hako06-carm",
                 "hako06-cshd", "hako06", "hako07", "hako08", "hoko08-pit1", "hoko08-pit2", "hoko08-pit3", "hako09-key", "hako10-key",
-                "slime09", "last", "mess05-fire" };
+                "slime09", "last", "mess05-fire", "resist_fire" };
             Assert.Empty(named.Except(found));
+            Assert.Empty(found.Except(named));     // hako04-mino など、コードが未実装とする uid は置かない
+            // 5階の青い鍵へは、火炎地獄の札から炎の罠を通らないと行けない
+            Assert.DoesNotContain("hoko05-ekey1", walk(floors, Tuple.Create(4, 10, 5), found, new HashSet<string>(), "resist_fire"));
             Assert.Equal(keyOfDoor.Keys.OrderBy(k => k), doorsPassed.OrderBy(k => k));
             // 最後のボスは10階、鍵の扉の奥にいる
             Assert.Contains(floors[9].GetMapPart(16, 16).FloorUid, new[] { "last" });

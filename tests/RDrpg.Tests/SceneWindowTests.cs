@@ -255,6 +255,61 @@ namespace RDrpg.Tests
         }
 
         [Fact]
+        public void EnemyStatusIsChosenFromTheFightMenuOfADungeonFight()
+        {
+            using (Canvas c = new Canvas())
+            {
+                SceneDungeon d = new SceneDungeon(null);
+                d.Init(c.G, new Random(3), c.Ds);
+                d.Reset(c.Bmp.Size);
+                PlayerData pd = new PlayerData();
+                pd.Create();
+                d.SetGroup(pd, new List<CharStatus> { Chars.Make("a", BaseParameter.Races.Minotaur, CharStatus.Classes.Fighter) }, c.G, c.Bmp.Size);
+                for (int i = 0; i < 20 && !(Priv.Get<LanriNo.GfwSceneBase>(d, "curr_scene") is SceneEnemy); i++) d.InputKey(Keys.Up);
+                SceneEnemy s = Assert.IsType<SceneEnemy>(Priv.Get<LanriNo.GfwSceneBase>(d, "curr_scene"));
+                WndTextSelect fight = Priv.Get<WndTextSelect>(s, "fight_menu");
+                for (int i = 0; i < 50 && Priv.Get<WndBase>(s, "curr_wnd") != fight; i++)
+                {
+                    if (Priv.Get<WndBase>(s, "curr_wnd") == Priv.Get<WndBase>(s, "encounter_menu")) ((WndTextSelect)Priv.Get<WndBase>(s, "encounter_menu")).SelectIndex = 0;
+                    d.InputKey(Keys.Return);
+                }
+                Assert.Same(fight, Priv.Get<WndBase>(s, "curr_wnd"));
+
+                // 矢印で5番目の項目まで進み、マウスでも選べる
+                for (int i = 0; i < 5; i++) d.InputKey(Keys.Down);
+                Assert.Equal(4, fight.SelectIndex);
+                d.Draw(c.G);
+                Rectangle r = fight.WndRect;
+                Point item = Enumerable.Range(r.Top, r.Height).Select(y => new Point(r.Left + 20, y)).First(p => fight.PickUpItem(p) == 4);
+                Assert.True(d.MouseSelect(item));
+                CharSelectFrame sel = Priv.Get<CharSelectFrame>(s, "select_char_menu");
+                Assert.Same(sel, Priv.Get<WndBase>(s, "curr_wnd"));
+                Assert.Equal(CharSelectFrame.OperationKinds.EnemyStatusSelect, sel.Operation);
+                CharGroup enemies = Priv.Get<CharGroup>(s, "enemy_grp");
+                Assert.Equal(enemies.Members.Cast<object>().Concat(new object[] { "もどる" }), sel.Items);
+
+                // 敵を選ぶとその敵のステータス、もどるで戦闘選択へ
+                CharStatus enemy = enemies.Members[0];
+                using (DialogDriver dd = new DialogDriver(f =>
+                {
+                    string text = DialogDriver.Find<TextBox>(Assert.IsType<RpgGUIs.CharStatusForm>(f), "textBoxDetails").Text;
+                    Assert.Contains("名前 : " + enemy.CharName, text);
+                    Assert.Contains("HP : " + enemy.HitPoint + " / " + enemy.MaxHitPoint, text);
+                    DialogDriver.Click(f, "buttonClose");
+                }))
+                {
+                    d.InputKey(Keys.Down);
+                    d.InputKey(Keys.Return);
+                    Assert.Empty(dd.Unexpected);
+                    Assert.Equal(0, dd.Remaining);
+                }
+                for (int i = 0; i < enemies.Members.Count; i++) d.InputKey(Keys.Down);
+                d.InputKey(Keys.Return);
+                Assert.Same(fight, Priv.Get<WndBase>(s, "curr_wnd"));
+            }
+        }
+
+        [Fact]
         public void FloorTrapIsRemovedByTheThiefOrSetOff()
         {
             using (Canvas c = new Canvas())
@@ -287,6 +342,62 @@ namespace RDrpg.Tests
                 Assert.True(back);
                 Assert.Equal(SceneTrap.TrapResults.Through, s.TrapResult);
                 Assert.True(thief.HitPoint < thief.MaxHitPoint);
+            }
+        }
+
+        [Fact]
+        public void FireTrapOfFloorFiveBurnsThePartyOnEachEnterAndFireResistanceLowersIt()
+        {
+            using (Canvas c = new Canvas())
+            {
+                SceneDungeon dungeon = new SceneDungeon(null);
+                dungeon.Init(c.G, new Random(1), c.Ds);
+                MapPartTrap fire = Assert.IsType<MapPartTrap>(Priv.Get<MapFloors>(dungeon, "map_floors").Floors[4].GetMapPart(10, 13));
+                Assert.Equal("resist_fire", fire.FloorUid);
+                SceneTrap s = new SceneTrap();
+                s.Init(c.G, new Random(1), c.Ds);
+                s.DisplayResize(c.Bmp.Size);
+                int[] lost = new int[2];
+                for (int k = 0; k < 2; k++)
+                {
+                    CharStatus a = Chars.Make("a", BaseParameter.Races.Minotaur, CharStatus.Classes.Fighter);
+                    CharStatus b = Chars.Make("b", BaseParameter.Races.Human, CharStatus.Classes.Fighter);
+                    foreach (CharStatus cs in new[] { a, b })
+                    {
+                        cs.BaseParam.Vitality = 2000;
+                        cs.FighterLevel = 5;    // 5階まで来たパーティ
+                        if (k == 1)
+                        {
+                            // 5階の宝箱 hako05-farm の鎧
+                            ArmorParameter armor = ArmorParameter.CreateArmor(ArmorParameter.ArmorKinds.Robe, ArmorParameter.QualityTypes.Normal,
+                                ArmorParameter.ArmorAnnexTypes.ResistFire2, ArmorParameter.ArmorAnnexTypes.Nothing);
+                            cs.BaggageItems.Add(armor);
+                            Assert.True(cs.Equip(armor));
+                        }
+                        cs.Recovery();
+                    }
+                    bool back = false;
+                    s.SceneBackFunc = () => back = true;
+                    s.Start(Chars.Party(a, b), fire, new PlayerLocation());
+                    Assert.Equal("罠", Priv.Get<WndTextCenter>(s, "msg_wnd").MsgStr);
+                    List<string> shown = new List<string>();
+                    for (int i = 0; i < 30 && !back; i++)
+                    {
+                        s.InputKey(Keys.Return);
+                        if (!back) shown.Add(Priv.Get<WndTextCenterMultiLine>(s, "msgs_wnd").MsgStr);
+                    }
+                    Assert.True(back);
+                    Assert.Equal(SceneTrap.TrapResults.Through, s.TrapResult);
+                    Assert.Equal(11, shown.Count);
+                    Assert.All(shown, m =>
+                    {
+                        Assert.StartsWith("炎に包まれた\na", m);
+                        Assert.Contains("\nbは炎ダメージ", m);
+                    });
+                    lost[k] = a.MaxHitPoint - a.HitPoint + b.MaxHitPoint - b.HitPoint;
+                }
+                Assert.True(lost[0] >= 2 * 11 * fire.Damage, lost[0] + " " + lost[1]);
+                Assert.True(lost[1] < lost[0] / 2, lost[0] + " " + lost[1]);
             }
         }
 

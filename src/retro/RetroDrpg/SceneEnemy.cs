@@ -74,6 +74,7 @@ namespace RDrpg
             this.fight_menu.AddItem("行動選択");
             this.fight_menu.AddItem("戦闘開始");
             this.fight_menu.AddItem("逃げる");
+            this.fight_menu.AddItem("敵ステータス表示");
             ds.GdiSet(this.fight_menu);
             this.fight_menu.WndRect = new System.Drawing.Rectangle(new System.Drawing.Point(10, 10), new System.Drawing.Size(100, 30));
             this.fight_menu.RecalcLayout(g);
