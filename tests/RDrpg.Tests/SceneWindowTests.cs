@@ -254,19 +254,25 @@ namespace RDrpg.Tests
             }
         }
 
+        // 1階の入口から北へ歩き、SceneDungeon が始めた戦闘を返す
+        static SceneEnemy walkIntoFight(SceneDungeon d, Canvas c, CharStatus member)
+        {
+            d.Init(c.G, new Random(3), c.Ds);
+            d.Reset(c.Bmp.Size);
+            PlayerData pd = new PlayerData();
+            pd.Create();
+            d.SetGroup(pd, new List<CharStatus> { member }, c.G, c.Bmp.Size);
+            for (int i = 0; i < 20 && !(Priv.Get<LanriNo.GfwSceneBase>(d, "curr_scene") is SceneEnemy); i++) d.InputKey(Keys.Up);
+            return Assert.IsType<SceneEnemy>(Priv.Get<LanriNo.GfwSceneBase>(d, "curr_scene"));
+        }
+
         [Fact]
         public void EnemyStatusIsChosenFromTheFightMenuOfADungeonFight()
         {
             using (Canvas c = new Canvas())
             {
                 SceneDungeon d = new SceneDungeon(null);
-                d.Init(c.G, new Random(3), c.Ds);
-                d.Reset(c.Bmp.Size);
-                PlayerData pd = new PlayerData();
-                pd.Create();
-                d.SetGroup(pd, new List<CharStatus> { Chars.Make("a", BaseParameter.Races.Minotaur, CharStatus.Classes.Fighter) }, c.G, c.Bmp.Size);
-                for (int i = 0; i < 20 && !(Priv.Get<LanriNo.GfwSceneBase>(d, "curr_scene") is SceneEnemy); i++) d.InputKey(Keys.Up);
-                SceneEnemy s = Assert.IsType<SceneEnemy>(Priv.Get<LanriNo.GfwSceneBase>(d, "curr_scene"));
+                SceneEnemy s = walkIntoFight(d, c, Chars.Make("a", BaseParameter.Races.Minotaur, CharStatus.Classes.Fighter));
                 WndTextSelect fight = Priv.Get<WndTextSelect>(s, "fight_menu");
                 for (int i = 0; i < 50 && Priv.Get<WndBase>(s, "curr_wnd") != fight; i++)
                 {
@@ -447,18 +453,12 @@ namespace RDrpg.Tests
             using (Canvas c = new Canvas())
             {
                 SceneDungeon d = new SceneDungeon(null);
-                d.Init(c.G, new Random(3), c.Ds);
-                d.Reset(c.Bmp.Size);
-                PlayerData pd = new PlayerData();
-                pd.Create();
                 CharStatus weak = Chars.Make("a", BaseParameter.Races.Elf, CharStatus.Classes.Wizard);
                 weak.BaseParam.Vitality = 1;
                 weak.HitPoint = 1;
-                d.SetGroup(pd, new List<CharStatus> { weak }, c.G, c.Bmp.Size);
+                SceneEnemy s = walkIntoFight(d, c, weak);
                 bool reloaded = false;
                 d.ContinueFunc = () => reloaded = true;
-                for (int i = 0; i < 20 && !(Priv.Get<LanriNo.GfwSceneBase>(d, "curr_scene") is SceneEnemy); i++) d.InputKey(Keys.Up);
-                SceneEnemy s = Assert.IsType<SceneEnemy>(Priv.Get<LanriNo.GfwSceneBase>(d, "curr_scene"));
                 LanriNo.GfwSceneBase.SceneChange toDungeon = s.SceneBackFunc;
                 fightToTheEnd(s, c);
                 Assert.Equal(SceneEnemy.FightResults.Lost, s.FightResult);
