@@ -402,8 +402,8 @@ namespace RDrpg.Tests
                     });
                     lost[k] = a.MaxHitPoint - a.HitPoint + b.MaxHitPoint - b.HitPoint;
                 }
-                Assert.True(lost[0] >= 2 * 11 * fire.Damage, lost[0] + " " + lost[1]);
-                Assert.True(lost[1] < lost[0] / 2, lost[0] + " " + lost[1]);
+                Assert.True(lost[0] >= 2 * 11 * fire.Damage);
+                Assert.True(lost[1] < lost[0] / 2);
             }
         }
 
