@@ -234,8 +234,8 @@ namespace SydaLio
 			content_size = wnd_tf.content_size;
 			title_base_rect = wnd_tf.title_base_rect;
 			content_base_rect = wnd_tf.content_base_rect;
-			TitleFont = (Font)wnd_tf.TitleFont.Clone();
-			TitleFontBrush = (Brush)wnd_tf.TitleFontBrush.Clone();
+			TitleFont = (wnd_tf.TitleFont == null) ? null : (Font)wnd_tf.TitleFont.Clone();
+			TitleFontBrush = (wnd_tf.TitleFontBrush == null) ? null : (Brush)wnd_tf.TitleFontBrush.Clone();
 			return true;
 		}
 
