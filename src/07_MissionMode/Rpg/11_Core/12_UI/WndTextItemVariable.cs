@@ -102,7 +102,7 @@ namespace SydaLio
 		 */
 		public virtual void DrawItem(Graphics g, Rectangle rc, int index)
 		{
-			g.DrawString(item_lst[index].ToString(), ItemFont, ItemFontBrush, rc);
+			g.DrawString(item_lst[index].ToString(), (ItemFont != null) ? ItemFont : WndFont, ItemFontBrush, rc);
 		}
 
 		//!	タイトル部分の高さ(タイトルがなければ0)

@@ -106,7 +106,7 @@ namespace SydaLio
 		{
 			if(index == SelectIndex){
 				g.FillRectangle(ItemSelectRectBrush, rc);
-				g.DrawString(Items[index].ToString(), ItemFont, ItemSelectFontBrush, rc);
+				g.DrawString(Items[index].ToString(), (ItemFont != null) ? ItemFont : WndFont, ItemSelectFontBrush, rc);
 			}
 			else{
 				base.DrawItem(g, rc, index);
