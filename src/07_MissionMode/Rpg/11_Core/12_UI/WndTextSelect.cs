@@ -310,6 +310,8 @@ namespace SydaLio
 			
 			ItemSelectRectBrush = (Brush)wnd_ts.ItemSelectRectBrush.Clone();
 			ItemSelectFontBrush = (Brush)wnd_ts.ItemSelectFontBrush.Clone();
+			ItemFont = (wnd_ts.ItemFont != null) ? (Font)wnd_ts.ItemFont.Clone() : null;
+			ItemFontBrush = (wnd_ts.ItemFontBrush != null) ? (Brush)wnd_ts.ItemFontBrush.Clone() : null;
 			
 			return true;
 		}
