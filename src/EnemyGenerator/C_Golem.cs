@@ -253,7 +253,7 @@ namespace RpgParameters
 		/// <returns>結果生存 true : 戦闘可能 / false : 行動不能</returns>
 		public override bool AffectPositiveEnergy(int en, RpgLogger log = null)
 		{
-			return IsConditionDead;
+			return !IsConditionDead;
 		}
 
 		/// <summary>
@@ -264,7 +264,7 @@ namespace RpgParameters
 		/// <returns>結果生存 true : 戦闘可能 / false : 行動不能</returns>
 		public override bool AffectNegativeEnergy(int en, RpgLogger log = null)
 		{
-			return IsConditionDead;
+			return !IsConditionDead;
 		}
 
 		/// <summary>
