@@ -544,12 +544,12 @@ namespace RpgParameters
             int atk = GetAttackBase(cs_atk, log);
             int twf = skill.AttackModLeft();
             int wp = 0;
-            if (cs_atk.WeaponParamMain != null)
+            if (cs_atk.WeaponParamLeft != null)
             {
-                if (cs_atk.IsEquipable(cs_atk.WeaponParamMain))
+                if (cs_atk.IsEquipable(cs_atk.WeaponParamLeft))
                 {
-                    wp = cs_atk.WeaponParamMain.AttackHit;
-                    wp += cs_atk.Skills.GetWeaponAttackMod(cs_atk.WeaponParamMain);
+                    wp = cs_atk.WeaponParamLeft.AttackHit;
+                    wp += cs_atk.Skills.GetWeaponAttackMod(cs_atk.WeaponParamLeft);
                 }
             }
             if (log != null) log.AddLineDetails("(二刀左攻撃 攻撃ベース=" + atk.ToString() +
