@@ -209,7 +209,7 @@ namespace RDrpg {
 
         // 報酬
         private void rewardChest() {
-            if (!String.IsNullOrEmpty(ref_mp.FloorUid)) {
+            if (!String.IsNullOrEmpty(ref_mp.FloorUid) && ref_mp.FloorUid != "hako04-mino") {
                 rewardChestSpecial();
                 return;
             }
