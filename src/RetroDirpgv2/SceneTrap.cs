@@ -580,6 +580,8 @@ namespace RDrpg
 				curr_wnd = msgs_wnd;
 				break;
 			case MapPartTrap.TrapKinds.Disease:
+				trap_result = TrapResults.Through;
+				SceneBackFunc();
 				break;
 
 			default:
