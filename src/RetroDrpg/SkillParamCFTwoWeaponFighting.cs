@@ -117,7 +117,7 @@ namespace RpgParameters
 					if( wp.WeightRank <= 6 ){ return true; }
 					break;
 			}
-			if( wp.WeightRank <= 6 ){ return true; }
+			if( SkillLevel >= MaxLevel && wp.WeightRank <= 6 ){ return true; }
 			return false;
 		}
 
