@@ -48,6 +48,7 @@ namespace RpgParameters
             {
                 case 2:
                 case 5:
+                case 8:
                 case 11:
                 case 14:
                 case 17:

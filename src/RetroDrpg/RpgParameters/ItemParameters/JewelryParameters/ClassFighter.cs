@@ -76,6 +76,7 @@ namespace RpgParameters {
             switch (cs.FighterLevel) {
                 case 2:
                 case 5:
+                case 8:
                 case 11:
                 case 14:
                 case 17:
