@@ -580,7 +580,7 @@ namespace RpgParameters
 				case 2:
 					qt = QualityTypes.Quality; break;
 				default:
-					qt = QualityTypes.HighQuality; break;
+					if (n2 > 2) qt = QualityTypes.HighQuality; break;
 			}
 			// 名称をオートで決める
 			WeaponParameter wp = CreateWeapon(wk, qt, a1, a2);

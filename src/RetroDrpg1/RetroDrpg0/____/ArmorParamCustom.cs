@@ -309,7 +309,7 @@ namespace RpgParameters
                     qt = QualityTypes.Quality;
                     break;
                 default:
-                    qt = QualityTypes.HighQuality;
+                    if (wgt0 > 2) { qt = QualityTypes.HighQuality; }
                     break;
             }
             //作成
