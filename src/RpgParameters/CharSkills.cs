@@ -1298,7 +1298,7 @@ namespace RpgParameters {
 
 				//魔術師の魔導魔法
 				case SkillParameter.SkillKinds.Wmgk_MagicShot:
-					return SkillParamWmgkMagicGoggle.IsLearnable(cs);
+					return SkillParamWmgkMagicShot.IsLearnable(cs);
 				case SkillParameter.SkillKinds.Wmgk_FireShot:
 					return SkillParamWmgkFireShot.IsLearnable(cs);
 				case SkillParameter.SkillKinds.Wmgk_IceShot:
