@@ -217,7 +217,7 @@ namespace RpgParameters
                 int lmt = 0;
                 if (am_param != null && am_param.AglLimit != 0)
                 {
-                    if (am_param.AglLimit < lmt)
+                    if (lmt == 0 || am_param.AglLimit < lmt)
                     {
                         lmt = am_param.AglLimit;
                     }
@@ -274,7 +274,7 @@ namespace RpgParameters
                 int lmt = 0;
                 if (am_param != null && am_param.DexLimit != 0)
                 {
-                    if (am_param.DexLimit < lmt)
+                    if (lmt == 0 || am_param.DexLimit < lmt)
                     {
                         lmt = am_param.DexLimit;
                     }
@@ -1142,7 +1142,7 @@ namespace RpgParameters
             int lmt = 0;
             if (am_param != null && am_param.EvasionLimit != 0)
             {
-                if (am_param.EvasionLimit < lmt)
+                if (lmt == 0 || am_param.EvasionLimit < lmt)
                 {
                     lmt = am_param.EvasionLimit;
                 }
