@@ -204,7 +204,7 @@ namespace RpgParameters {
 			switch (qrank) {
 			case 1:		qt = ShieldParameter.QualityTypes.Normal;  break;
 			case 2:		qt = ShieldParameter.QualityTypes.Quality;  break;
-			default:	qt = ShieldParameter.QualityTypes.HighQuality;  break;
+			default:	if (qrank > 2) qt = ShieldParameter.QualityTypes.HighQuality;  break;
 			}
 			ShieldParameter sp = ShieldParameter.CreateShield(sk, qt, at1, at2);
 			return sp;
@@ -257,7 +257,7 @@ namespace RpgParameters {
 			switch (qrank) {
 			case 1:		qt = ShieldParameter.QualityTypes.Normal;  break;
 			case 2:		qt = ShieldParameter.QualityTypes.Quality;  break;
-			default:	qt = ShieldParameter.QualityTypes.HighQuality;  break;
+			default:	if (qrank > 2) qt = ShieldParameter.QualityTypes.HighQuality;  break;
 			}
 			ShieldParameter sp = ShieldParameter.CreateShield(sk, qt, atype1, atype2);
 			return sp;
