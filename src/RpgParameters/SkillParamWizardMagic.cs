@@ -134,8 +134,7 @@ namespace RpgParameters
 				if (u_lvl > use_magic_lvl + 10)
 				{// 知力が魔法のレベルの10以上
 					log.AddLine(csu.CharName + "には効かなかった");
-					RemainsUses -= 1;
-					return true;
+					continue;
 				}
 
 				if (!csu.IsConditionDead)
