@@ -1203,22 +1203,22 @@ namespace RpgParameters
             switch (at)
             {
                 case ShieldAnnexTypes.EnhanceDefense1:
-                    ap.ShieldDefense += 10;
+                    ap.shield_defense += 10;
                     break;
                 case ShieldAnnexTypes.EnhanceDefense2:
-                    ap.ShieldDefense += 20;
+                    ap.shield_defense += 20;
                     break;
                 case ShieldAnnexTypes.EnhanceDefense3:
-                    ap.ShieldDefense += 30;
+                    ap.shield_defense += 30;
                     break;
                 case ShieldAnnexTypes.EnhanceDamageReduction1:
-                    ap.DamageReduction += 1;
+                    ap.damage_reduction += 1;
                     break;
                 case ShieldAnnexTypes.EnhanceDamageReduction2:
-                    ap.DamageReduction += 2;
+                    ap.damage_reduction += 2;
                     break;
                 case ShieldAnnexTypes.EnhanceDamageReduction3:
-                    ap.DamageReduction += 3;
+                    ap.damage_reduction += 3;
                     break;
             }
         }
