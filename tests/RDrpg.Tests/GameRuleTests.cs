@@ -142,6 +142,59 @@ namespace RDrpg.Tests
         }
 
         [Fact]
+        public void HeavyArmorCapsAgilityAndDexterityAndTheLeftHandAttacksWithItsOwnWeapon()
+        {
+            CharStatus cs = Chars.Make("a", BaseParameter.Races.Human, CharStatus.Classes.Fighter);
+            cs.BaseParam.Agility = 160;
+            cs.BaseParam.Dexterity = 190;
+            int agl = cs.Agility, dex = cs.Dexterity;
+            cs.ArmorParame = ArmorParameter.CreateArmor(ArmorParameter.ArmorKinds.PlateArmor, ArmorParameter.QualityTypes.Normal);
+            Assert.InRange(cs.Agility, cs.AglLimit, agl - 1);
+            Assert.InRange(cs.Dexterity, cs.DexLimit, dex - 1);
+
+            // 二刀流の左手は左手の武器の命中補正で攻撃する
+            cs.Skills.SetSkill(SkillParameter.SkillKinds.CF_TwoWeaponFighting, cs);
+            WeaponParameter left = WeaponParameter.CreateWeapon(WeaponParameter.WeaponKinds.ShortSword, WeaponParameter.QualityTypes.Cheap,
+                WeaponParameter.WeaponAnnexTypes.Nothing, WeaponParameter.WeaponAnnexTypes.Nothing);
+            cs.WeaponParamLeft = left;
+            Assert.True(SkillParamCFTwoWeaponFighting.IsEnableSkill(cs));
+            int atk = AttackParameter.GetAttackTWFLeft(cs);
+            left.AttackHit += 7;
+            Assert.Equal(atk + 7, AttackParameter.GetAttackTWFLeft(cs));
+        }
+
+        [Fact]
+        public void GroupCharmTriesEveryEnemy()
+        {
+            CharStatus wiz = Chars.Make("w", BaseParameter.Races.Human, CharStatus.Classes.Wizard);
+            wiz.BaseParam.Intelligence = 200;
+            wiz.Skills.SetSkill(SkillParameter.SkillKinds.Wmgk_CharmAll, wiz);
+            wiz.Recovery();
+            CharGroup en = new EnemyGroupFactory().Kobolds();
+            Assert.True(en.Members.Count > 1);
+            foreach (CharStatus e in en.Members) e.BaseParam.Intelligence = 1;
+            en.Members[0].BaseParam.Intelligence = 200;
+            SkillParamMagic m = (SkillParamMagic)wiz.Skills.GetLearnedSkill(SkillParameter.SkillKinds.Wmgk_CharmAll);
+            RpgLogger log = new RpgLogger();
+            Assert.True(m.UseMagic(wiz, null, Chars.Party(wiz), en, new Random(1), log));
+            string s = log.OutputString();
+            Assert.Contains(en.Members[0].CharName + "には効かなかった", s);
+            Assert.All(en.Members.Skip(1), e => Assert.Contains(e.CharName + "は魅了された", s));
+        }
+
+        [Fact]
+        public void MagicResistRisesEveryThirdLevelOfFighterAndThief()
+        {
+            foreach (CharStatus.Classes cls in new[] { CharStatus.Classes.Fighter, CharStatus.Classes.Thief })
+            {
+                CharStatus cs = Chars.Make("c", BaseParameter.Races.Human, cls);
+                cs.Skills.SetSkill(SkillParameter.SkillKinds.CC_MagicResist, cs);
+                cs.FighterLevel = cs.ThiefLevel = 8;
+                Assert.Contains(SkillParameter.SkillKinds.CC_MagicResist, CharSkills.AutoLevelUpClassSkill(cs));
+            }
+        }
+
+        [Fact]
         public void PlayerDataKeepsCharsItemsPotionsAndQuestItems()
         {
             PlayerData pd = new PlayerData();
