@@ -218,8 +218,8 @@ namespace RpgParameters
             SkillParameter skp = this.Skills.GetLearnedSkill(SkillParameter.SkillKinds.CC_MagicResist);
             if (skp != null)
             {
-                SkillParamMagicResistance snaWMgkS = (SkillParamMagicResistance)skp;
-                mod = snaWMgkS.MagicResist();
+                SkillParamMagicResistance mr = (SkillParamMagicResistance)skp;
+                mod = mr.MagicResist();
             }
             // 魔法耐性
             int resist_sp = this.Spiritual / 2;
