@@ -191,25 +191,25 @@ namespace RDrpg
             {
                 case 1:
                     {
-                        FramePenWidth = (float)r.ReadSingle();
-                        FramePenColor = (Color)Color.FromArgb(r.ReadInt32());
-                        FrameBgPenColor = (Color)Color.FromArgb(r.ReadInt32());
-                        WndColor = (Color)Color.FromArgb(r.ReadInt32());
-                        WndFontName = (string)r.ReadString();
-                        WndFontSize = (float)r.ReadSingle();
-                        WndFontColor = (Color)Color.FromArgb(r.ReadInt32());
-                        ItemFontName = (string)r.ReadString();
-                        ItemFontSize = (float)r.ReadSingle();
-                        ItemFontColor = (Color)Color.FromArgb(r.ReadInt32());
-                        ItemSelectFontColor = (Color)Color.FromArgb(r.ReadInt32());
-                        ItemSelectRectColor = (Color)Color.FromArgb(r.ReadInt32());
-                        TitleFontName = (string)r.ReadString();
-                        TitleFontSize = (float)r.ReadSingle();
-                        TitleFontColor = (Color)Color.FromArgb(r.ReadInt32());
-                        DungeonBackColor = (Color)Color.FromArgb(r.ReadInt32());
-                        DungeonWallColor = (Color)Color.FromArgb(r.ReadInt32());
-                        DungeonPenColor = (Color)Color.FromArgb(r.ReadInt32());
-                        DungeonPenWidth = (float)r.ReadSingle();
+                        FramePenWidth = r.ReadSingle();
+                        FramePenColor = Color.FromArgb(r.ReadInt32());
+                        FrameBgPenColor = Color.FromArgb(r.ReadInt32());
+                        WndColor = Color.FromArgb(r.ReadInt32());
+                        WndFontName = r.ReadString();
+                        WndFontSize = r.ReadSingle();
+                        WndFontColor = Color.FromArgb(r.ReadInt32());
+                        ItemFontName = r.ReadString();
+                        ItemFontSize = r.ReadSingle();
+                        ItemFontColor = Color.FromArgb(r.ReadInt32());
+                        ItemSelectFontColor = Color.FromArgb(r.ReadInt32());
+                        ItemSelectRectColor = Color.FromArgb(r.ReadInt32());
+                        TitleFontName = r.ReadString();
+                        TitleFontSize = r.ReadSingle();
+                        TitleFontColor = Color.FromArgb(r.ReadInt32());
+                        DungeonBackColor = Color.FromArgb(r.ReadInt32());
+                        DungeonWallColor = Color.FromArgb(r.ReadInt32());
+                        DungeonPenColor = Color.FromArgb(r.ReadInt32());
+                        DungeonPenWidth = r.ReadSingle();
                     }
                     break;
                 default:
@@ -244,7 +244,7 @@ namespace RDrpg
         {
             DrawSettings n = new DrawSettings();
             n.CopyMember(this);
-            return (object)n;
+            return n;
         }
         #endregion
 

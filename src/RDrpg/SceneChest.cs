@@ -40,11 +40,11 @@ namespace RDrpg {
             main_menu.RecalcLayout(g);
 
             msg_wnd = new WndTextCenter();
-            ds.GdiSet((WndTextBase)msg_wnd);
+            ds.GdiSet(msg_wnd);
             msg_wnd.WndRect = new Rectangle(new Point(100, 50), new Size(100, 30));
 
             msgs_wnd = new WndTextCenterMultiLine();
-            ds.GdiSet((WndTextBase)msgs_wnd);
+            ds.GdiSet(msgs_wnd);
 
             curr_wnd = main_menu;            
         }
@@ -54,9 +54,9 @@ namespace RDrpg {
             ds.GdiSet(main_menu);
             main_menu.RecalcLayout(g);
 
-            ds.GdiSet((WndTextBase)msg_wnd);
+            ds.GdiSet(msg_wnd);
 
-            ds.GdiSet((WndTextBase)msgs_wnd);
+            ds.GdiSet(msgs_wnd);
         }
 
         public void Start(CharGroup grp, DungeonMaps.MapPartChest mp, int lvl) {

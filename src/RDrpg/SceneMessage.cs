@@ -54,7 +54,7 @@ namespace RDrpg
 
             // メッセージウィンドウ作成
             msg_wnd = new SydaLio.WndTextCenter();
-            ds.GdiSet((WndTextBase)msg_wnd);
+            ds.GdiSet(msg_wnd);
             msg_wnd.WndRect = new Rectangle(new Point(100, 50), new Size(100, 30));
 
             curr_wnd = msg_wnd;
@@ -64,7 +64,7 @@ namespace RDrpg
         {
             ds.GdiSet(cure_menu);
             cure_menu.RecalcLayout(g);
-            ds.GdiSet((WndTextBase)msg_wnd);
+            ds.GdiSet(msg_wnd);
         }
 
         public bool Start(CharGroup grp, MapPart mp)

@@ -457,7 +457,7 @@ namespace RpgParameters {
             foreach(CharStatus ocs in belong_grp.Members) {
                 CharStatusEnemy ecs = (CharStatusEnemy)ocs;
                 if(ecs.IsNeedCure()) {
-                    lst_cs.Add((CharStatus)ecs);
+                    lst_cs.Add(ecs);
                 }
             }
             if(lst_cs.Count >= 2) {
@@ -487,7 +487,7 @@ namespace RpgParameters {
             foreach(CharStatus ocs in belong_grp.Members) {
                 CharStatusEnemy ecs = (CharStatusEnemy)ocs;
                 if(ecs.IsNeedCure()) {
-                    lst_cs.Add((CharStatus)ecs);
+                    lst_cs.Add(ecs);
                 }
             }
             if(lst_cs.Count >= 1) {
@@ -555,7 +555,7 @@ namespace RpgParameters {
             foreach(CharStatus ocs in belong_grp.Members) {
                 CharStatusEnemy ecs = (CharStatusEnemy)ocs;
                 if(ecs.IsNeedCureCondition()) {
-                    lst_cs.Add((CharStatus)ecs);
+                    lst_cs.Add(ecs);
                 }
             }
             if(lst_cs.Count >= 1) {

@@ -97,7 +97,7 @@ namespace RpgParameters
             SkillParamCCImpediment newp = new SkillParamCCImpediment();
             newp.skill_level = this.skill_level;    //別途調査して問題はないはず。
 
-            return (Object)newp;
+            return newp;
         }
 
         //所得できるか調べる

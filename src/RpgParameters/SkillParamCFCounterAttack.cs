@@ -102,7 +102,7 @@ namespace RpgParameters
             SkillParamCFCounterAttack newp = new SkillParamCFCounterAttack();
             newp.skill_level = this.skill_level;    //別途調査して問題はないはず。
 
-            return (Object)newp;
+            return newp;
         }
 
         //所得できるか調べる

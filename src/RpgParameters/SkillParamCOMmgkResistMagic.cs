@@ -170,7 +170,7 @@ namespace RpgParameters
             newp.max_uses = this.max_uses;
             newp.remains_uses = this.remains_uses;
 
-            return (Object)newp;
+            return newp;
         }
 
         //所得できるか調べる

@@ -96,7 +96,7 @@ namespace RpgParameters
             SkillParamCWIntelligence newp = new SkillParamCWIntelligence();
             newp.skill_level = this.skill_level;
 
-            return (Object)newp;
+            return newp;
         }
 
         //所得できるか調べる
