@@ -117,7 +117,6 @@ namespace RpgParameters
 					if( wp.WeightRank <= 6 ){ return true; }
 					break;
 			}
-			if( SkillLevel >= MaxLevel && wp.WeightRank <= 6 ){ return true; }
 			return false;
 		}
 
