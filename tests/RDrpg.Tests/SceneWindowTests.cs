@@ -225,7 +225,12 @@ namespace RDrpg.Tests
                 for (int i = 0; i <= atk; i++) s.InputKey(Keys.Down);
                 s.InputKey(Keys.Return);
                 Assert.Equal(CharSelectFrame.OperationKinds.AttackEnemySelect, sel.Operation);
+                // 項目フォントがなくても、選択中の項目は枠のフォントで描く
+                Font itemFont = sel.ItemFont;
+                sel.ItemFont = null;
+                sel.SelectIndex = 0;
                 s.Draw(c.G);
+                sel.ItemFont = itemFont;
                 r = sel.WndRect;
                 Point target = Enumerable.Range(r.Top, r.Height).Select(y => new Point(r.Left + 20, y)).First(p => sel.PickUpItem(p) == 0);
                 CharStatus enemy = (CharStatus)sel.Items[0];
